@@ -42,7 +42,7 @@ namespace ValraRia.Client.Refit {
             // One delegate per interface method, keyed by method name, so the names must be
             // unique; an overload in IConnectorApi would make ToDictionary throw on the duplicate
             // key.
-            methodImpls = requestBuilder.InterfaceHttpMethods.ToDictionary(k => k, v => requestBuilder.BuildRestResultFuncForMethod(v));
+            methodImpls = typeof(IConnectorApi).GetMethods().Select(m => m.Name).ToDictionary(k => k, v => requestBuilder.BuildRestResultFuncForMethod(v));
             
             Client = client;
         }

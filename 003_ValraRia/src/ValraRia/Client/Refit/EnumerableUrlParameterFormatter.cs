@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,14 +13,16 @@ namespace ValraRia.Client.Refit
         /// Null is returned as null rather than formatted, so a missing optional argument stays
         /// missing.
         /// </summary>
-        public override string Format(object parameterValue, ParameterInfo parameterInfo)
+        public override string Format(object parameterValue, ICustomAttributeProvider attributeProvider, Type type)
         {
             if (parameterValue == null)
                 return null;
             // A string is itself IEnumerable of char, so it is excluded first; otherwise "abc"
-            // would become "a,b,c". Non-enumerables use the default formatting.
-            if (parameterInfo.ParameterType == typeof(string) || !typeof(IEnumerable).IsAssignableFrom(parameterInfo.ParameterType))
-                return base.Format(parameterValue, parameterInfo);
+            // would become "a,b,c". Non-enumerables use the default formatting. The value is
+            // tested rather than the type, since Refit hands each element of a collection over
+            // with the collection's type and joins the results with commas itself.
+            if (parameterValue is string || !(parameterValue is IEnumerable))
+                return base.Format(parameterValue, attributeProvider, type);
             // For example ids { "x", "y" } becomes "x,y".
             return string.Join(",", ((IEnumerable)parameterValue).Cast<object>());
         }
