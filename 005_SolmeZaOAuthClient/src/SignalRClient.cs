@@ -21,6 +21,11 @@ namespace SolmeZaOAuthClient
         /// </summary>
         private static readonly ConcurrentDictionary<Guid, DateTime> CurrentOAuthRequests = new ConcurrentDictionary<Guid, DateTime>();
 
+        /// <summary>
+        /// The address of the sign-in hub that Connect opens, without its query.
+        /// </summary>
+        public static string HubUrl { get; set; } = "https://hub.example/hubs/oauth";
+
         public static event EventHandler<OAuthClientNotificationProgressEventArgs> OAuthClientNotificationProgressEvent;
 
         public static event EventHandler<OAuthClientNotificationFailedEventArgs> OAuthClientNotificationFailedEvent;
@@ -70,14 +75,14 @@ namespace SolmeZaOAuthClient
             {
                 // A duplicate RequestId makes TryAdd fail. The exception thrown here is caught by
                 // the general catch below and becomes a not-authenticated result.
-                if (!CurrentOAuthRequests.TryAdd(request.ClientSolmeZaStoreAuthRequest.RequestId, DateTime.UtcNow))
+                if (!CurrentOAuthRequests.TryAdd(request.OAuthClientState.RequestId, DateTime.UtcNow))
                 {
                     throw new Exception(
-                        $"Failed to add requestId {request.ClientSolmeZaStoreAuthRequest.RequestId} to {nameof(CurrentOAuthRequests)}");
+                        $"Failed to add requestId {request.OAuthClientState.RequestId} to {nameof(CurrentOAuthRequests)}");
                 }
 
                 hubConnection = (new HubConnectionBuilder())
-                    .WithUrl($"https://hub.example/hubs/oauth?requestId={request.OAuthClientState.FormattedRequestId}",
+                    .WithUrl($"{HubUrl}?requestId={request.OAuthClientState.FormattedRequestId}",
                         options =>
                         {
                             // The proxy is set separately for the HTTP transport, the WebSocket
