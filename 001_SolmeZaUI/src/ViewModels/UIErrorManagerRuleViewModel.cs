@@ -147,8 +147,8 @@ namespace SolmeZaUI.ViewModels
                 }
                 _moveUpEnabled = value;
                 OnPropertyChanged(nameof(MoveUpEnabled));
-                // Calling CanExecute only evaluates the predicate and does not raise
-                // CanExecuteChanged.
+                // Asking CanExecute makes the command raise CanExecuteChanged when its answer
+                // changed, so the bound button follows.
                 MoveUpCommand?.CanExecute(null);
             }
         }

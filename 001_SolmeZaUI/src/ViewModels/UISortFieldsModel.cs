@@ -261,6 +261,7 @@ namespace SolmeZaUI.ViewModels
         /// </summary>
         public enum SortOrder
         {
+            None = 0,
             Ascending = 1,
             Descending = 2
         }
