@@ -118,9 +118,6 @@ namespace SolmeZaUI.ViewModels
 
       // Matches on the exact label; any other text clears the field and its operator.
       CurrentField = _fields.FirstOrDefault(f => f.Label == searchText);
-      // Only FieldId is written straight to Model here; the operator and expression wait for
-      // SaveChanges.
-      Model.FieldId = CurrentField?.Id ?? string.Empty;
 
       CurrentExpression = string.Empty;
     }

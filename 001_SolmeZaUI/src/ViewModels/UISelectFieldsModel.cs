@@ -471,15 +471,12 @@ namespace SolmeZaUI.ViewModels
 
         private void Save(object param)
         {
-            // The saved string follows group and item order, not the order of the reorderable
-            // checked list.
-            var selectedFields = _RootList
-                .SelectMany(g => g.Items)
-                .Where(i => i.IsChecked)
-                .Select(i => i.Id);
+            // The saved string follows the order of the checked list, which the user may have
+            // changed with the up and down moves.
+            var selectedFields = _CheckedItems.Select(i => i.Id);
 
-            // The setter reparses the joined string, which brings the check marks back in line
-            // with the saved ids.
+            // The setter reparses the joined string, which checks the saved ids again in that
+            // order.
             SelectedFields = string.Join(Separator, selectedFields);
 
             // The argument false marks the close as a save; Cancel passes true.

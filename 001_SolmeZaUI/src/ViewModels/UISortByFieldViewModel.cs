@@ -26,11 +26,10 @@ namespace SolmeZaUI.ViewModels
       Model = model;
       _fields = fields;
       FieldsList = _fields;
-      // CurrentField is set before SortOrderList exists, so the setter must not reach
-      // SortOrderList[0] at this point; if the model's order is None and a field matches, the
-      // constructor throws.
-      CurrentField = _fields.FirstOrDefault(f => f.Id == Model.FieldId);
+      // SortOrderList exists before CurrentField is set, since the setter reaches SortOrderList[0]
+      // when the model's order is None.
       SortOrderList = new[] { new UISortOrderViewModel(UISortFieldsModel.SortOrder.Ascending), new UISortOrderViewModel(UISortFieldsModel.SortOrder.Descending) };
+      CurrentField = _fields.FirstOrDefault(f => f.Id == Model.FieldId);
       // A model order of None matches neither entry, leaving the order null and the row invalid
       // until a field is picked.
       CurrentSortOrder = SortOrderList.FirstOrDefault(so => so.Model == model.SortOrder);

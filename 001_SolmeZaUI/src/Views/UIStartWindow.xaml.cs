@@ -101,7 +101,7 @@ namespace SolmeZaUI.Views
 
         private void ChkHideOnStartup_Checked(object sender, RoutedEventArgs e)
         {
-            // Wired only to Checked, so unchecking sends nothing to the model.
+            // Wired to Checked and Unchecked, so the model is told of either change.
             Model.HideOnStartup.Execute(ChkHideOnStartup.IsChecked);
         }
     }

@@ -71,6 +71,7 @@ namespace SolmeZaUI.Spider.Columns.Misc
             {
                 if (value == _separator) return;
                 _separator = value;
+                OnPropertyChanged("Separator");
             }
         }
 
