@@ -65,7 +65,7 @@ namespace ValraRiaServer
             {
                 var wanted = (ids ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
                 return suites.Where(s => wanted.Contains(s.Id))
-                    .Select(s => Version(s, s.Revisions.OrderBy(r => r.Number).Last()))
+                    .Select(s => Version(s, s.Revisions.MaxBy(r => r.Number)))
                     .ToList();
             });
 
