@@ -6,16 +6,18 @@ namespace Tests.SolmeZaUI
 {
     public class UISelectFieldsModelTests
     {
+        private static readonly object[] Fields =
+        {
+            new { Id = "ga:city", Label = "City", Description = "The city of the session.", Group = "Dimensions" },
+            new { Id = "ga:device", Label = "Device", Description = "The device.", Group = "Dimensions" },
+            new { Id = "ga:sessions", Label = "Sessions", Description = "The number of sessions.", Group = "Metrics" }
+        };
+
         private static UISelectFieldsModel NewModel(string selectedFields, CloseRequestedEventArgs[] closed = null)
         {
             var model = new UISelectFieldsModel
             {
-                DataSource = new[]
-                {
-                    new { Id = "ga:city", Label = "City", Description = "The city of the session.", Group = "Dimensions" },
-                    new { Id = "ga:device", Label = "Device", Description = "The device.", Group = "Dimensions" },
-                    new { Id = "ga:sessions", Label = "Sessions", Description = "The number of sessions.", Group = "Metrics" }
-                },
+                DataSource = Fields,
                 SelectedFields = selectedFields
             };
             if (closed != null) model.CloseRequested += (s, e) => closed[0] = e;
@@ -64,6 +66,19 @@ namespace Tests.SolmeZaUI
             model.MaximumFields = 2;
 
             Item(model, "ga:device").IsChecked = true;
+            Item(model, "ga:city").IsChecked = false;
+            Item(model, "ga:device").IsChecked = true;
+
+            Assert.Equal(new[] { "ga:sessions", "ga:device" }, model._CheckedItems.Select(i => i.Id));
+        }
+
+        [Fact]
+        public void DataSource_SetAfterTheSelectionOrAgain_ChecksOnlyTheNewItemsWithinTheMaximum()
+        {
+            var model = new UISelectFieldsModel { SelectedFields = "ga:city,ga:sessions", MaximumFields = 2 };
+            model.DataSource = Fields;
+            model.DataSource = Fields;
+
             Item(model, "ga:city").IsChecked = false;
             Item(model, "ga:device").IsChecked = true;
 

@@ -151,13 +151,16 @@ namespace SolmeZaUI.ViewModels
         private void SetRootList(IEnumerable<object> dataSource)
         {
             // Handlers on the old groups and items are detached first so that replaced items stop
-            // changing the count and the checked list.
+            // changing the count and the checked list, which start again from the new items.
             if (_RootList != null)
             {
                 _RootList
                     .ToList()
                     .ForEach(DisposeGroup);
             }
+
+            _CheckedItems.Clear();
+            _checkedFieldsCount = 0;
 
             // Elements must be non-null and have the four named properties; a missing property
             // makes GetProperty return null and the call throws.
@@ -327,8 +330,9 @@ namespace SolmeZaUI.ViewModels
         private void ParseSelectedFields()
         {
             // An empty or null string returns early and leaves the current check marks as they
-            // are, rather than unchecking everything.
-            if (string.IsNullOrEmpty(SelectedFields))
+            // are, rather than unchecking everything. Before DataSource there is nothing to check;
+            // SetRootList parses the string once the items exist.
+            if (string.IsNullOrEmpty(SelectedFields) || _RootList == null)
             {
                 return;
             }
