@@ -19,11 +19,20 @@ namespace SolmeZaUI.ViewModels
     private FooterCommand[] _footerCommands;
     private UIInfoItemViewModel[] _viewInfoItems;
     private bool _showDetails;
+    private OpenWebsiteDelegate _openWebsite;
 
     public string WindowTitle { get; set; }
     public string Title { get; set; }
     public Icons Icon { get; set; }
-    public OpenWebsiteDelegate OpenWebsite { get; set; }
+    public OpenWebsiteDelegate OpenWebsite
+    {
+      get => _openWebsite;
+      set
+      {
+        _openWebsite = value;
+        SetInfoItemsList();
+      }
+    }
 
     public InfoItem[] InfoItems
     {
@@ -31,8 +40,8 @@ namespace SolmeZaUI.ViewModels
       set
       {
         _infoItems = value;
-        // Assign InfoItems before DetailedInfoItems or OpenWebsite changes are seen: the shown
-        // list is rebuilt from the current values, and a null InfoItems makes the rebuild throw.
+        // The shown list is rebuilt from the current values, so InfoItems, DetailedInfoItems and
+        // OpenWebsite may be assigned in any order.
         SetInfoItemsList();
       }
     }
@@ -145,11 +154,16 @@ namespace SolmeZaUI.ViewModels
 
     private void SetInfoItemsList()
     {
-      // Union drops duplicate items by reference, and with details on a null _detailedInfoItems
-      // throws.
+      // Nothing is shown until InfoItems is set. Union drops duplicate items by reference, and
+      // with details on a null _detailedInfoItems throws.
+      if (_infoItems == null)
+      {
+        return;
+      }
+
       var items = _showDetails ? _infoItems.Union(_detailedInfoItems) : _infoItems;
       // Each item gets the OpenWebsite delegate that is current at the time of the rebuild;
-      // setting OpenWebsite later does not change items already built.
+      // setting OpenWebsite rebuilds the items.
       _ViewInfoItems = items.Select(ii => new UIInfoItemViewModel(ii, OpenWebsite)).ToArray();
     }
 
