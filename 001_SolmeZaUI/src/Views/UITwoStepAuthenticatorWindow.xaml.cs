@@ -63,7 +63,11 @@ namespace SolmeZaUI.Views
 
 		private void Window_Closed(object sender, System.EventArgs e)
 		{
-			Model.RedirectUrl = "";
+			// A window closed by a captured code keeps its redirect address for the caller.
+			if (DialogResult != true)
+			{
+				Model.RedirectUrl = "";
+			}
 		}
 	}
 }

@@ -47,6 +47,12 @@ namespace SolmeZaUI.Views.Behaviors
             AssociatedObject.Navigating += OnNavigating;
             AssociatedObject.Navigated += OnNavigated;
             AssociatedObject.LoadCompleted += OnLoadCompleted;
+
+            // An address bound before the browser was attached is opened now.
+            if (Source != null && AssociatedObject.Source != Source)
+            {
+                AssociatedObject.Source = Source;
+            }
         }
 
         protected override void OnDetaching()
@@ -60,14 +66,15 @@ namespace SolmeZaUI.Views.Behaviors
 
         /// <summary>
         /// Only navigates when the bound value differs from the browser's address, so the
-        /// write-back from UpdateProperties does not start the same navigation again.
+        /// write-back from UpdateProperties does not start the same navigation again. Before the
+        /// browser is attached the value is only kept, and OnAttached opens it.
         /// </summary>
         private static void SourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             var behavior = (BindableWebBrowserBehavior)sender;
             var value = (Uri)e.NewValue;
 
-            if (behavior.AssociatedObject.Source != value)
+            if (behavior.AssociatedObject != null && behavior.AssociatedObject.Source != value)
             {
                 behavior.AssociatedObject.Source = value;
             }

@@ -25,7 +25,6 @@ namespace SolmeZaUI.TaskPaneWizard.Parameters.Lists.ComboBox
                 // The working area of the monitor holding the control's top-left corner, so a
                 // panel on a second screen is measured against that screen.
                 var desktopWorkingArea = System.Windows.Forms.Screen.GetWorkingArea(new System.Drawing.Point((int)topLeft.X, (int)topLeft.Y));
-                var maxWidth = desktopWorkingArea.Width;
 
                 // Have to adjust for screen scaling, which differs in VS - Control reports DPI in total pixels on screen, but the screen reports DPI of the app (smaller)
                 var dpiScale = 1d;
@@ -38,9 +37,13 @@ namespace SolmeZaUI.TaskPaneWizard.Parameters.Lists.ComboBox
                     dpiScale = matrix.M11;
                 }
 
-                // A negative X means the control starts left of the primary screen, so only the
-                // part right of zero counts. Example: width 300 at X -100 with scale 1 leaves 200.
-                var distanceToRight = topLeft.X < 0 ? control.ActualWidth + (topLeft.X * dpiScale) : (maxWidth - topLeft.X) * dpiScale;
+                // Both sides are measured from that screen's own edges, since X counts from the
+                // primary screen. An X left of the screen's left edge means the control starts off
+                // screen, so only the part right of that edge counts. Example: width 300 at X -100
+                // on the primary screen with scale 1 leaves 200.
+                var distanceToRight = topLeft.X < desktopWorkingArea.Left
+                    ? control.ActualWidth + ((topLeft.X - desktopWorkingArea.Left) * dpiScale)
+                    : (desktopWorkingArea.Right - topLeft.X) * dpiScale;
 
                 // Never wider than the control itself, even when the screen has more room.
                 var maxWidthForScreen = Math.Min(control.ActualWidth, distanceToRight);
