@@ -41,6 +41,8 @@ namespace SolmeZaUI.Views
                 return;
             }
 
+            // The closed window's timer is stopped, so it does not go on ticking.
+            _timer?.Stop();
             Model.Closed.Execute(null);
         }
 

@@ -174,14 +174,14 @@ namespace SolmeZaUI.Views.Behaviours
                 typeof(AttachedProperties),
                 new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsMeasure, InfoItemTextPropertyChanged));
 
-        public static void SetInfoItemText(DependencyObject textBlock, String value)
+        public static void SetInfoItemText(DependencyObject textBlock, UIInfoItemViewModel value)
         {
             textBlock.SetValue(InfoItemTextProperty, value);
         }
 
-        public static string GetInfoItemTextText(DependencyObject textBlock)
+        public static UIInfoItemViewModel GetInfoItemTextText(DependencyObject textBlock)
         {
-            return ((string)textBlock.GetValue(InfoItemTextProperty));
+            return ((UIInfoItemViewModel)textBlock.GetValue(InfoItemTextProperty));
         }
 
         /// <summary>

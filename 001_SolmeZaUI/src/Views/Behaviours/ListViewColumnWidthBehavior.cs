@@ -41,8 +41,11 @@ namespace SolmeZaUI.Views.Behaviours
         {
             base.OnDetaching();
 
-            // The scroll viewer is looked up again here; if none is found the method returns
-            // before removing the Loaded handler.
+            // unsubscribe from loaded event
+            AssociatedObject.Loaded -= OnLoaded;
+
+            // The scroll viewer is looked up again here; if none is found there is no scroll
+            // handler to remove.
             ScrollViewer scrollViewer = Helper.FindVisualChild<ScrollViewer>(AssociatedObject);
             if (scrollViewer == null)
             {
@@ -51,9 +54,6 @@ namespace SolmeZaUI.Views.Behaviours
 
             // dispose of the event handler (prevents a memory leak)
             scrollViewer.ScrollChanged -= OnScrollViewScrollChanged;
-
-            // unsubscribe from loaded event
-            AssociatedObject.Loaded -= OnLoaded;
         }
 
         #endregion
