@@ -229,9 +229,10 @@ namespace SolmeZaOAuthClient
                 }
 
                 // An authenticated reply without a sign-in URI is also treated as failure, because
-                // the caller has nothing to open.
+                // the caller has nothing to open, and its connection is stopped.
                 if (String.IsNullOrWhiteSpace(startOAuthResponse.OAuthRequestUri))
                 {
+                    StopHubConnection();
                     return new OAuthStartProcessNotification()
                     {
                         AuthenticatorType = request.AuthenticatorType,
@@ -279,6 +280,12 @@ namespace SolmeZaOAuthClient
                 catch (ObjectDisposedException)
                 {
 
+                }
+                catch (Exception restartError) when (!cancellationTokenSource.IsCancellationRequested)
+                {
+                    // The restart failed, for example while the network is still down, so the
+                    // next attempt follows after another wait.
+                    await OnHubConnectionClosed(restartError);
                 }
             }
 

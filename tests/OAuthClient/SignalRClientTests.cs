@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -68,6 +69,27 @@ namespace Tests.OAuthClient
             Assert.False(string.IsNullOrEmpty(complete.RefreshToken));
             var expiresIn = DateTime.Parse(complete.ExpiresAtUtc, null, System.Globalization.DateTimeStyles.RoundtripKind) - DateTime.UtcNow;
             Assert.InRange(expiresIn.TotalMinutes, 55, 60);
+        }
+
+        [Fact]
+        public async Task SignIn_ReconnectsAfterARestartThatFailedWhileTheHubWasDown()
+        {
+            SignInHub.StorePaid = true;
+            var hub = await HubServer.StartAsync();
+            var url = hub.Urls.First();
+            SignalRClient.HubUrl = url + "/hubs/oauth";
+            var request = NewRequest();
+            using var events = new SignInEvents(request.OAuthClientState.RequestId);
+            var answer = await Connect(request);
+
+            // Down longer than the client waits before a restart, so its first restart fails.
+            await hub.DisposeAsync();
+            await Task.Delay(TimeSpan.FromSeconds(5));
+            await using var back = await HubServer.StartAsync(url);
+            await Task.Delay(TimeSpan.FromSeconds(6));
+            await Browser.GetStringAsync(answer.OAuthRequestUri + "&code=4/abc&user_id=user-42");
+
+            Assert.Equal("user-42", (await events.WaitFor<SignalRClient.OAuthClientNotificationCompleteEventArgs>(2)).UserId);
         }
 
         [Fact]
