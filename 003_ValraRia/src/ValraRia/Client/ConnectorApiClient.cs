@@ -64,9 +64,9 @@ namespace ValraRia.Client
 
         public async Task<byte[]> Download(string suiteId, string hash, CancellationToken cancelToken = default(CancellationToken))
         {
-            var client = new HttpClient(new HttpClientHandler { UseProxy = true, Proxy = _storeWebProxy });
+            using var client = new HttpClient(new HttpClientHandler { UseProxy = true, Proxy = _storeWebProxy });
 
-            var response = await client.GetAsync($"{_url}/download?suiteId={suiteId}&hash={hash}", cancelToken);
+            using var response = await client.GetAsync($"{_url}/download?suiteId={suiteId}&hash={hash}", cancelToken);
             try
             {
                 response.EnsureSuccessStatusCode();
