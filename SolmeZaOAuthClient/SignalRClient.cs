@@ -81,7 +81,7 @@ namespace SolmeZaOAuthClient
                         $"Failed to add requestId {request.OAuthClientState.RequestId} to {nameof(CurrentOAuthRequests)}");
                 }
 
-                hubConnection = (new HubConnectionBuilder())
+                hubConnection = new HubConnectionBuilder()
                     .WithUrl($"{HubUrl}?requestId={request.OAuthClientState.FormattedRequestId}",
                         options =>
                         {
@@ -105,7 +105,7 @@ namespace SolmeZaOAuthClient
                 // deliberate stop is not undone.
                 hubConnection.Closed += OnHubConnectionClosed;
 
-                hubConnection.On<OAuthClientNotificationProgress>("ClientNotificationProgress",
+                hubConnection.On<OAuthClientNotificationProgress>(OAuthWebsocketVerbs.ClientNotificationProgress,
                     (progressNotification) =>
                     {
 
@@ -116,31 +116,27 @@ namespace SolmeZaOAuthClient
                             return;
                         }
 
-                        var messageToDisplay = progressNotification.Message;
-
                         // The events are static, so the sender is the type rather than an
                         // instance.
                         OAuthClientNotificationProgressEvent?.Invoke(typeof(SignalRClient), new OAuthClientNotificationProgressEventArgs()
                         {
-                            Message = messageToDisplay,
+                            Message = progressNotification.Message,
                             RequestId = progressNotification.OAuthClientState.RequestId,
                         });
                     });
 
-                hubConnection.On<OAuthClientNotificationFailed>("ClientNotificationFailed",
-                    (progressNotification) =>
+                hubConnection.On<OAuthClientNotificationFailed>(OAuthWebsocketVerbs.ClientNotificationFailed,
+                    (failedNotification) =>
                     {
-                        if (!CurrentOAuthRequests.ContainsKey(progressNotification.OAuthClientState.RequestId))
+                        if (!CurrentOAuthRequests.ContainsKey(failedNotification.OAuthClientState.RequestId))
                         {
                             return;
                         }
 
-                        var messageToDisplay = progressNotification.ErrorReason;
-
                         OAuthClientNotificationFailedEvent?.Invoke(typeof(SignalRClient), new OAuthClientNotificationFailedEventArgs()
                         {
-                            ErrorReason = messageToDisplay,
-                            RequestId = progressNotification.OAuthClientState.RequestId,
+                            ErrorReason = failedNotification.ErrorReason,
+                            RequestId = failedNotification.OAuthClientState.RequestId,
                         });
 
                         // A failure is terminal for the flow, so the connection is shut down after
@@ -149,25 +145,20 @@ namespace SolmeZaOAuthClient
 
                     });
 
-                hubConnection.On<OAuthClientNotificationComplete>("ClientNotificationComplete",
+                hubConnection.On<OAuthClientNotificationComplete>(OAuthWebsocketVerbs.ClientNotificationComplete,
                     (completedNotification) =>
                     {
                         if (!CurrentOAuthRequests.ContainsKey(completedNotification.OAuthClientState.RequestId))
                         {
                             return;
                         }
-
-                        var clientAccessToken = completedNotification.AccessToken;
-                        var clientRefreshToken = completedNotification.RefreshToken;
-                        var clientExpiresAtUtc = completedNotification.ExpiresAtUtc;
-                        var clientUserId = completedNotification.UserId;
 
                         OAuthClientNotificationCompleteEvent?.Invoke(typeof(SignalRClient), new OAuthClientNotificationCompleteEventArgs()
                         {
-                            AccessToken = clientAccessToken,
-                            RefreshToken = clientRefreshToken,
-                            ExpiresAtUtc = clientExpiresAtUtc,
-                            UserId = clientUserId,
+                            AccessToken = completedNotification.AccessToken,
+                            RefreshToken = completedNotification.RefreshToken,
+                            ExpiresAtUtc = completedNotification.ExpiresAtUtc,
+                            UserId = completedNotification.UserId,
                             RequestId = completedNotification.OAuthClientState.RequestId,
                         });
 
@@ -175,7 +166,7 @@ namespace SolmeZaOAuthClient
 
                     });
 
-                hubConnection.On<OAuthClientNotificationOAuthOneComplete>("ClientNotificationOAuthOneComplete",
+                hubConnection.On<OAuthClientNotificationOAuthOneComplete>(OAuthWebsocketVerbs.ClientNotificationOAuthOneComplete,
                     (completedNotification) =>
                     {
                         if (!CurrentOAuthRequests.ContainsKey(completedNotification.OAuthClientState.RequestId))
@@ -183,17 +174,12 @@ namespace SolmeZaOAuthClient
                             return;
                         }
 
-                        var oauthOneAccessToken = completedNotification.OAuthOneAccessToken;
-                        var oauthOneAccessTokenSecret = completedNotification.OAuthOneAccessTokenSecret;
-                        var oauthOneConsumerKey = completedNotification.OAuthOneConsumerKey;
-                        var oauthOneConsumerSecret = completedNotification.OAuthOneConsumerSecret;
-
                         OAuthClientNotificationOAuthOneCompleteEvent?.Invoke(typeof(SignalRClient), new OAuthClientNotificationOAuthOneCompleteEventArgs()
                         {
-                            OAuthOneAccessToken = oauthOneAccessToken,
-                            OAuthOneAccessTokenSecret = oauthOneAccessTokenSecret,
-                            OAuthOneConsumerKey = oauthOneConsumerKey,
-                            OAuthOneConsumerSecret = oauthOneConsumerSecret,
+                            OAuthOneAccessToken = completedNotification.OAuthOneAccessToken,
+                            OAuthOneAccessTokenSecret = completedNotification.OAuthOneAccessTokenSecret,
+                            OAuthOneConsumerKey = completedNotification.OAuthOneConsumerKey,
+                            OAuthOneConsumerSecret = completedNotification.OAuthOneConsumerSecret,
                             RequestId = completedNotification.OAuthClientState.RequestId,
                         });
 
@@ -201,18 +187,16 @@ namespace SolmeZaOAuthClient
 
                     });
 
-                var canceledAction = cancellationTokenSource.Token;
-
                 // A cancel from the caller stops and disposes the connection at any point in the
                 // flow. If the token is already cancelled, the callback runs at once.
-                canceledAction.Register((Action)StopHubConnection);
+                cancellationTokenSource.Token.Register(StopHubConnection);
 
                 // Only the start honours the token. The invoke below is not passed it, so it
                 // relies on the cancel callback stopping the connection.
                 await hubConnection.StartAsync(cancellationTokenSource.Token);
 
 
-                var startOAuthResponse = await hubConnection.InvokeAsync<OAuthStartProcessNotification>("StartOAuthProcess", request);
+                var startOAuthResponse = await hubConnection.InvokeAsync<OAuthStartProcessNotification>(OAuthWebsocketVerbs.StartOAuthProcess, request);
 
 
                 // A null reply or an unauthenticated store yields the same failure shape, echoing
