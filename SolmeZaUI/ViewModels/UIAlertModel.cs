@@ -88,7 +88,7 @@ namespace SolmeZaUI.ViewModels
         Icon = Icons.Error;
         InfoItems = InitInfoItems();
         DetailedInfoItems = InitDetailedInfoItems();
-        OpenWebsite = new OpenWebsiteDelegate(url => MessageBox.Show(url));
+        OpenWebsite = url => MessageBox.Show(url);
         FooterCommands = InitFooterCommands();
       }
 
@@ -184,7 +184,7 @@ namespace SolmeZaUI.ViewModels
     /// <summary>
     /// False both when there are no detail items and when the array is empty.
     /// </summary>
-    public bool _IsShowDetailsVisible => _detailedInfoItems?.GetLength(0) > 0 ? true : false;
+    public bool _IsShowDetailsVisible => _detailedInfoItems?.GetLength(0) > 0;
 
 
     #region Close

@@ -35,7 +35,7 @@ namespace SolmeZaUI.ViewModels
 
             Items
                 .ToList()
-                .ForEach(i => i.IsCheckedChanged += OnIItemCheckingChanged);
+                .ForEach(i => i.IsCheckedChanged += OnItemIsCheckedChanged);
 
             Label = label;
             SetLabelPostFix();
@@ -119,7 +119,7 @@ namespace SolmeZaUI.ViewModels
             LabelPostFix = $"({Items.Count(i => i.IsChecked)})";
         }
 
-        private void OnIItemCheckingChanged(object sender, EventArgs e)
+        private void OnItemIsCheckedChanged(object sender, EventArgs e)
         {
             SetLabelPostFix();
         }

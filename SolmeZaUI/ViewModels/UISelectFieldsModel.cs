@@ -164,17 +164,12 @@ namespace SolmeZaUI.ViewModels
 
             // Elements must be non-null and have the four named properties; a missing property
             // makes GetProperty return null and the call throws.
-            var itemGroups = dataSource.Select(i =>
+            var itemGroups = dataSource.Select(i => new
                 {
-                    var info = new
-                    {
-                        Id = GetPropValue(i, IdField),
-                        Group = GetPropValue(i, GroupField),
-                        Label = GetPropValue(i, LabelField),
-                        Description = GetPropValue(i, DescriptionField)
-                    };
-
-                    return info;
+                    Id = GetPropValue(i, IdField),
+                    Group = GetPropValue(i, GroupField),
+                    Label = GetPropValue(i, LabelField),
+                    Description = GetPropValue(i, DescriptionField)
                 })
                 .ToArray()
                 .GroupBy(i => i.Group)

@@ -132,14 +132,13 @@ namespace SolmeZaUI.ViewModels
 
         private void AddNewSortByField(object p)
         {
-            var viewModel = new UISortByFieldViewModel(_fields);
-            AddSortByField(viewModel);
+            AddSortByField(new UISortByFieldViewModel(_fields));
         }
 
         private void AddSortByField(UISortByFieldViewModel sortByFieldVm)
         {
             // Add handlers
-            sortByFieldVm.DeleteRequested += OnFilterVmDeleteRequested;
+            sortByFieldVm.DeleteRequested += OnSortByFieldVmDeleteRequested;
             sortByFieldVm.IsValidChanged += OnRowIsValidChanged;
 
             _SortByFieldsList.Add(sortByFieldVm);
@@ -150,7 +149,7 @@ namespace SolmeZaUI.ViewModels
             _OkCommand?.CanExecute(null);
         }
 
-        private void OnFilterVmDeleteRequested(object sender, System.EventArgs e)
+        private void OnSortByFieldVmDeleteRequested(object sender, System.EventArgs e)
         {
             if (!(sender is UISortByFieldViewModel sortByField))
             {
@@ -256,8 +255,7 @@ namespace SolmeZaUI.ViewModels
         }
 
         /// <summary>
-        /// The values start at 1, so a default (zero) SortOrder is neither Ascending nor
-        /// Descending.
+        /// The default, None, is neither Ascending nor Descending.
         /// </summary>
         public enum SortOrder
         {

@@ -32,7 +32,7 @@ namespace SolmeZaUI.Views
 
             // Inserts "@Model.<header>" at the caret; resetting to index 0 afterwards lets the
             // same header be picked again and re-fires this handler, which returns early.
-            TxtTemplate.Text = TxtTemplate.Text.Insert(TxtTemplate.CaretIndex, $"@Model.{(string)CboInsert.SelectedItem}");
+            TxtTemplate.Text = TxtTemplate.Text.Insert(TxtTemplate.CaretIndex, $"@Model.{CboInsert.SelectedItem}");
             CboInsert.SelectedIndex = 0;
 
         }

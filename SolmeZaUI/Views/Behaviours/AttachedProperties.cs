@@ -18,7 +18,7 @@ namespace SolmeZaUI.Views.Behaviours
 
         public static readonly DependencyProperty MouseOverCommand = DependencyProperty.RegisterAttached(
             "MouseOverCommand", typeof(ICommand), typeof(AttachedProperties),
-            new PropertyMetadata(null, PropertyChangedCallback));
+            new PropertyMetadata(null, OnMouseOverCommandChanged));
 
         public static void SetMouseOverCommand(DependencyObject o, ICommand value)
         {
@@ -35,7 +35,7 @@ namespace SolmeZaUI.Views.Behaviours
         /// null, so swapping one command for another leaves exactly one pair of handlers on the
         /// element.
         /// </summary>
-        private static void PropertyChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
+        private static void OnMouseOverCommandChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
             var element = dependencyObject as UIElement;
             if (element == null)
@@ -179,9 +179,9 @@ namespace SolmeZaUI.Views.Behaviours
             textBlock.SetValue(InfoItemTextProperty, value);
         }
 
-        public static UIInfoItemViewModel GetInfoItemTextText(DependencyObject textBlock)
+        public static UIInfoItemViewModel GetInfoItemText(DependencyObject textBlock)
         {
-            return ((UIInfoItemViewModel)textBlock.GetValue(InfoItemTextProperty));
+            return (UIInfoItemViewModel)textBlock.GetValue(InfoItemTextProperty);
         }
 
         /// <summary>

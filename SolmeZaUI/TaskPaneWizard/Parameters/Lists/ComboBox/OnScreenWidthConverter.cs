@@ -53,11 +53,11 @@ namespace SolmeZaUI.TaskPaneWizard.Parameters.Lists.ComboBox
                 if (values.Length > 2 && (!(values[2] is Visibility visibility) || visibility == Visibility.Visible))
                 {
                     // If the horizontal scrollbar is visible, we need to reserve space for the vertical too
-                    if (parameter is string stringParameter && bool.TryParse(stringParameter, out var parent) && parent)
+                    if (parameter is string stringParameter && bool.TryParse(stringParameter, out var reserveVerticalScrollBar) && reserveVerticalScrollBar)
                         maxWidthForScreen -= SystemParameters.VerticalScrollBarWidth;
                 }
 
-                return (double) maxWidthForScreen;
+                return maxWidthForScreen;
             }
 
             // Zero also covers a null or wrong-typed control and dynamic fonts being off.
