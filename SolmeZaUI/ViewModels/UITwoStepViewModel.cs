@@ -1,12 +1,12 @@
 namespace SolmeZaUI.ViewModels
 {
 	/// <summary>
-	/// Представляет модель представления для окна двух шагового процесса.
+	/// The view model of the two-step sign-in window.
 	/// </summary>
 	public class UITwoStepViewModel
 	{
 		/// <summary>
-		/// Получает или устанавливает адрес для перехода двух шагового процесса.
+		/// Gets or sets the address the two-step sign-in opens.
 		/// </summary>
 		public string AuthUrl
 		{
@@ -15,7 +15,7 @@ namespace SolmeZaUI.ViewModels
 		}
 
 		/// <summary>
-		/// Получает или устанавливает адрес перенаправления.
+		/// Gets or sets the redirect address.
 		/// </summary>
 		public string RedirectUrl
 		{
@@ -24,7 +24,7 @@ namespace SolmeZaUI.ViewModels
 		}
 
 		/// <summary>
-		/// Получает или устанавливает имя кода авторизации.
+		/// Gets or sets the name of the authorization code.
 		/// </summary>
 		public string AuthCodeName
 		{
@@ -34,7 +34,7 @@ namespace SolmeZaUI.ViewModels
 		}
 
 		/// <summary>
-		/// Получает или устанавливает код авторизации.
+		/// Gets or sets the authorization code.
 		/// </summary>
 		public string AuthCode
 		{

@@ -9,12 +9,12 @@ using SolmeZaUI.WPF.Controls;
 namespace SolmeZaUI.Views
 {
 	/// <summary>
-	/// Представляет диалоговое окно, которое показывает страницу авторизации приложения.
+	/// A dialog that shows the application's sign-in page.
 	/// </summary>
 	public partial class UITwoStepAuthenticatorWindow : Window
 	{
 		/// <summary>
-		/// Инициализирует экземпляр класса <see cref="UITwoStepAuthenticatorWindow" />.
+		/// Initializes a new instance of the <see cref="UITwoStepAuthenticatorWindow" /> class.
 		/// </summary>
 		public UITwoStepAuthenticatorWindow(UITwoStepViewModel model)
 		{
@@ -23,7 +23,7 @@ namespace SolmeZaUI.Views
 		}
 
 		/// <summary>
-		/// Возвращает или задает модель представления.
+		/// Gets or sets the view model.
 		/// </summary>
 		public UITwoStepViewModel Model
 		{
@@ -51,7 +51,7 @@ namespace SolmeZaUI.Views
 
 			Match m = r.Match(url);
 
-			if (m.Success == true)
+			if (m.Success)
 			{
 				Model.RedirectUrl = url;
 				Model.AuthCode = m.Groups[1].Value;
